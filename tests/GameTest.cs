@@ -1,0 +1,40 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Every test starts from a reset engine and empty PlayerPrefs, kept in a temporary file.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    static GameTest()
+    {
+        Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId + ".prefs"));
+    }
+
+    protected GameTest()
+    {
+        Engine.Reset();
+        PlayerPrefs.DeleteAll();
+        PlayerPrefs.Save();
+        UnityEngine.Random.InitState(1);
+    }
+
+    public void Dispose()
+    {
+        Engine.Reset();
+        foreach (var name in new[] { "GAME_OFFLINE", "ADS_VIDEO_UNWATCHED", "PLAYFAB_TITLE_DATA", "FB_ACCESS_TOKEN" })
+            Environment.SetEnvironmentVariable(name, null);
+    }
+
+    /// <summary>Adds the component to a new object and runs a frame, so its Start has run.</summary>
+    protected static T TurnOn<T>() where T : MonoBehaviour, new()
+    {
+        var component = new GameObject(typeof(T).Name).AddComponent<T>();
+        Engine.Step(1 / 30f);
+        return component;
+    }
+}
