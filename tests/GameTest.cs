@@ -30,6 +30,26 @@ public abstract class GameTest : IDisposable
             Environment.SetEnvironmentVariable(name, null);
     }
 
+    protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
+
+    protected static string RightAnswer => Find<LetterLoader>().answer;
+
+    protected static string WrongAnswer
+    {
+        get
+        {
+            var letters = Find<LetterLoader>();
+            return letters.letterList.Find(l => l != letters.answer);
+        }
+    }
+
+    /// <summary>Boots through the host and starts a solo game.</summary>
+    protected static string Play()
+    {
+        Host.Boot();
+        return Host.Click("Oyna");
+    }
+
     /// <summary>Adds the component to a new object and runs a frame, so its Start has run.</summary>
     protected static T TurnOn<T>() where T : MonoBehaviour, new()
     {
