@@ -182,6 +182,7 @@ public static class Scenes
         letters.grid = Add<VerticalLayoutGroup>("Grid", canvas);
         var ciftCevap = Btn("Çift Cevap", canvas, null);
         ciftCevap.interactable = false;
+        var cekil = Btn("Çekil", canvas, null);
 
         Btn("Yarı Yarıya", canvas, letters.RemoveChildOfGrids);
         Btn("Soru Değiştir", canvas, change.openPopUp_ChangeQuestion);
@@ -202,6 +203,8 @@ public static class Scenes
         letters.white_Transparent = Add<Image>("Beyaz Perde", canvas, false).gameObject;
         letters.videoİzleDevamEt = Obj("Video PopUp", canvas, false);
         Label("Mesaj", "Yanlış cevap! Video izleyip devam etmek ister misin?", letters.videoİzleDevamEt.transform);
+        Btn("Video İzle", letters.videoİzleDevamEt.transform, letters.videoİzle);
+        Btn("İzleme", letters.videoİzleDevamEt.transform, letters.videoİzleme);
 
         // The congrats object: the prize between questions, the end popups of both modes.
         var congrats = Add<CongratsPopUp>("CongratsPopUp", canvas, false);
@@ -209,6 +212,8 @@ public static class Scenes
         congrats.moneyText_GameScreen = money;
         congrats.cekil_text_Para = withdraw;
         congrats.ciftCevapButton = ciftCevap;
+        ciftCevap.onClick.AddListener(congrats.ciftCevap);
+        cekil.onClick.AddListener(congrats.cekil);
         congrats.like = likes.like;
         congrats.unlike = likes.unlike;
         congrats.like_Obj = likes.like.gameObject;

@@ -288,6 +288,19 @@ public class CongratsPopUp : MonoBehaviour
         }
     }
     
+    // Çekil: the withdraw label shows the prize just earned; the next pick ends the run on it.
+    public void cekil()
+    {
+        SingletonComponent<GameManager>.Instance.cekildi(cekil_text_Para.text);
+    }
+
+    // Çift Cevap: a wrong pick gets a second chance, once per game.
+    public void ciftCevap()
+    {
+        PlayerPrefs.SetInt("2Answer", 1);
+        ciftCevapButton.interactable = false;
+    }
+
     public void goMainMenu()
     {
         PlayerPrefs.DeleteKey("videoAndGo");

@@ -98,7 +98,7 @@ public class LetterLoader : MonoBehaviour {
         }
         letterList.RemoveRange(0, letterList.Count);
         letterUIList.RemoveRange(0, letterUIList.Count);
-        otherAnswers.RemoveRange(0, otherAnswers.Count);
+        otherAnswers = new List<OtherAnswers>();  // the list belongs to the question, which may be served again.
         liarGameObjects.RemoveRange(0, liarGameObjects.Count);  // yalancı cevaplar silindi.
         correctAnswerObj = null;  // doğru cevap sıfırlandı.
         answer = null;
@@ -336,6 +336,30 @@ public class LetterLoader : MonoBehaviour {
             videoİzleDevamEt.SetActive(true);  //video izleyip devam etme penceresini aç.
         }
 
+    }
+
+    // "Video İzle": izlenen videodan sonra aynı basamakta sıradaki soru gelir.
+    public void videoİzle() {
+        SingletonComponent<AdManager>.Instance.showAdd(videoİzleDevamEtMethod);
+    }
+
+    public void videoİzleDevamEtMethod(bool result) {
+        if (result) {
+            videoİzleDevamEt.SetActive(false);
+            timeControl_Reference.secondInt = 30;
+            timeControl_Reference.sure_Azalan_Image.fillAmount = 0f;
+            // The question id already moved on at the wrong answer.
+            congratsPopUp_Reference.questionUI_Reference.refresh_Question();
+        }
+        else {
+            videoİzleme();
+        }
+    }
+
+    // "İzleme": video izlenmeden oyun biter.
+    public void videoİzleme() {
+        videoİzleDevamEt.SetActive(false);
+        forWrongAnswer_IFVIDEOUSED();
     }
 
 }

@@ -34,7 +34,7 @@ public class QuestionUI : MonoBehaviour
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			Debug.LogError("Escape'e basıldı.");
-			SceneManager.LoadScene("Menuler");
+			SceneManager.LoadScene("MainScene");
 
 		}
 

@@ -15,8 +15,13 @@ public abstract class GameTest : IDisposable
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId + ".prefs"));
     }
 
+    private readonly TextWriter standardError = Console.Error;
+    /// <summary>What the game logged during the test.</summary>
+    protected readonly StringWriter Log = new StringWriter();
+
     protected GameTest()
     {
+        Console.SetError(Log);
         Engine.Reset();
         PlayerPrefs.DeleteAll();
         PlayerPrefs.Save();
@@ -25,6 +30,7 @@ public abstract class GameTest : IDisposable
 
     public void Dispose()
     {
+        Console.SetError(standardError);
         Engine.Reset();
         foreach (var name in new[] { "GAME_OFFLINE", "ADS_VIDEO_UNWATCHED", "PLAYFAB_TITLE_DATA", "FB_ACCESS_TOKEN" })
             Environment.SetEnvironmentVariable(name, null);
@@ -48,6 +54,13 @@ public abstract class GameTest : IDisposable
     {
         Host.Boot();
         return Host.Click("Oyna");
+    }
+
+    protected static string AnswerRight(int count)
+    {
+        string screen = null;
+        for (int i = 0; i < count; i++) screen = Host.Click(RightAnswer);
+        return screen;
     }
 
     /// <summary>Adds the component to a new object and runs a frame, so its Start has run.</summary>

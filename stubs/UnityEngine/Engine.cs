@@ -32,8 +32,9 @@ namespace UnityEngine
 
         public static string SceneName { get; private set; }
 
-        /// <summary>A coroutine, Invoke, tween or scene load is still pending.</summary>
-        public static bool Waiting => routines.Count > 0 || calls.Count > 0 || tweens.Count > 0 || pendingScene != null;
+        /// <summary>A coroutine, Invoke, tween, scene load or Start is still pending.</summary>
+        public static bool Waiting => routines.Count > 0 || calls.Count > 0 || tweens.Count > 0 || pendingScene != null
+            || objects.Any(o => o.activeInHierarchy && o.components.OfType<MonoBehaviour>().Any(b => b.enabled && !b.started));
 
         public static void RegisterScene(string name, Action build) => scenes[name] = build;
         public static void RegisterPrefab(string path, Func<GameObject> build) => prefabBuilders[path] = build;
