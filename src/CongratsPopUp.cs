@@ -87,9 +87,12 @@ public class CongratsPopUp : MonoBehaviour
 
     public void Start()
     {
+        // The opponent photo that the search chose (Multiplayer_Manager.enemy_Sprite_Id).
+        enemyPhoto_Image.sprite = enemyPhoto_Congrats.sprite = Resources.Load<Sprite>("FB_Photos/" + SingletonComponent<Multiplayer_Manager>.Instance.enemy_Sprite_Id);
         if(SingletonComponent<FacebookActiveAppScript>.Instance.isLoggedIn)
         {
             myAvatar_OdulEkranı.sprite = SingletonComponent<FacebookActiveAppScript>.Instance.profilPhoto();
+            myPhoto_Image.sprite = myPhoto_Congrats.sprite = myAvatar_OdulEkranı.sprite;
         }
     }
 
