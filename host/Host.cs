@@ -17,11 +17,9 @@ public static class Host
         Console.OutputEncoding = Encoding.UTF8;
         Boot();
         Console.WriteLine(Screen());
-        string line;
-        while ((line = Console.ReadLine()) != null)
+        string line, output;
+        while ((line = Console.ReadLine() ?? "quit") != null && (output = Command(line)) != null)
         {
-            var output = Command(line);
-            if (output == null) break;
             Console.WriteLine(output);
         }
     }
@@ -36,7 +34,7 @@ public static class Host
         Settle();
     }
 
-    /// <summary>Runs one command; returns the screen, a message, or null for quit.</summary>
+    /// <summary>Runs one command; returns the screen, a message, or null for quit (end of input quits too).</summary>
     public static string Command(string line)
     {
         var words = line.Trim().Split(' ', 2);
@@ -58,6 +56,8 @@ public static class Host
                 for (float t = 0; t < seconds; t += Frame) Engine.Step(Frame);
                 break;
             case "quit":
+                // As Unity does when the application quits.
+                PlayerPrefs.Save();
                 return null;
             default:
                 return "Komutlar: click ETİKET, key Escape, wait SANİYE, quit";

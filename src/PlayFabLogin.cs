@@ -357,12 +357,11 @@ public class PlayFabLogin : SingletonComponent<PlayFabLogin>
         {
             for (int k = 0; k < count; k++)
             {
-                // Reads FacebookId_List rather than Friend_FacebookId_List, and throws if count is
-                // larger than that list.
-                Debug.Log("K = " + k + " === " + FacebookId_List[k]);
-                string id = FacebookId_List[k];
+                // Friends' photos are requested from Friend_FacebookId_List and land in Friend_iconList.
+                Debug.Log("K = " + k + " === " + Friend_FacebookId_List[k]);
+                string id = Friend_FacebookId_List[k];
 
-                SingletonComponent<FacebookActiveAppScript>.Instance.getProfilePictrue_LeaderBoard(id,false);
+                SingletonComponent<FacebookActiveAppScript>.Instance.getProfilePictrue_LeaderBoard(id,true);
                 yield return new WaitForSeconds(0.5f);
             }
         }

@@ -1,12 +1,13 @@
 // Stand-in for the PlayFab game server and its client SDK (PlayFab, PlayFab.ClientModels), which
 // can't be reached here. Accounts, publisher data and statistics live in memory for this process;
 // title data comes from the settings file playfab-title-data.txt beside the program (or the file
-// that PLAYFAB_TITLE_DATA names). Callbacks run at once.
+// that PLAYFAB_TITLE_DATA names). Answers arrive on the next frame, as a server's would.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using PlayFab.ClientModels;
+using UnityEngine;
 
 namespace PlayFab
 {
@@ -34,9 +35,12 @@ namespace PlayFab
         private static readonly Dictionary<string, Player> accounts = new Dictionary<string, Player>();
         private static Player current;
 
+        private static void Answer<T>(Action<T> callback, T result) => Engine.NextFrame(() => callback?.Invoke(result));
+        private static void Fail(Action<PlayFabError> onError, string message) => Answer(onError, new PlayFabError { ErrorMessage = message });
+
         private static bool LoggedIn(Action<PlayFabError> onError)
         {
-            if (current == null) onError?.Invoke(new PlayFabError { ErrorMessage = "Must be logged in to call this method" });
+            if (current == null) Fail(onError, "Must be logged in to call this method");
             return current != null;
         }
 
@@ -47,13 +51,13 @@ namespace PlayFab
             {
                 if (!request.CreateAccount || string.IsNullOrEmpty(request.CustomId))
                 {
-                    onError(new PlayFabError { ErrorMessage = "User not found" });
+                    Fail(onError, "User not found");
                     return;
                 }
                 player = accounts[request.CustomId] = new Player { Id = (accounts.Count + 1).ToString("X16") };
             }
             current = player;
-            onSuccess(new LoginResult { PlayFabId = player.Id });
+            Answer(onSuccess, new LoginResult { PlayFabId = player.Id });
         }
 
         public static bool IsClientLoggedIn() => current != null;
@@ -65,11 +69,11 @@ namespace PlayFab
             if (!LoggedIn(onError)) return;
             if (string.IsNullOrEmpty(request.AccessToken))
             {
-                onError(new PlayFabError { ErrorMessage = "Invalid Facebook access token" });
+                Fail(onError, "Invalid Facebook access token");
                 return;
             }
             current.facebookLinked = true;
-            onSuccess(new LinkFacebookAccountResult());
+            Answer(onSuccess, new LinkFacebookAccountResult());
         }
 
         public static void GetTitleData(GetTitleDataRequest request, Action<GetTitleDataResult> onSuccess, Action<PlayFabError> onError, object customData = null)
@@ -79,14 +83,14 @@ namespace PlayFab
             var data = new Dictionary<string, string>();
             foreach (var line in File.ReadAllLines(path).Where(l => l.Contains('=') && !l.StartsWith("#")))
                 data[line.Substring(0, line.IndexOf('=')).Trim()] = line.Substring(line.IndexOf('=') + 1).Trim();
-            onSuccess(new GetTitleDataResult { Data = data });
+            Answer(onSuccess, new GetTitleDataResult { Data = data });
         }
 
         public static void UpdateUserPublisherData(UpdateUserDataRequest request, Action<UpdateUserDataResult> onSuccess, Action<PlayFabError> onError, object customData = null)
         {
             if (!LoggedIn(onError)) return;
             foreach (var pair in request.Data) current.publisherData[pair.Key] = pair.Value;
-            onSuccess(new UpdateUserDataResult());
+            Answer(onSuccess, new UpdateUserDataResult());
         }
 
         public static void GetUserPublisherData(GetUserDataRequest request, Action<GetUserDataResult> onSuccess, Action<PlayFabError> onError, object customData = null)
@@ -95,10 +99,10 @@ namespace PlayFab
             var player = request.PlayFabId == null ? current : accounts.Values.FirstOrDefault(p => p.Id == request.PlayFabId);
             if (player == null)
             {
-                onError(new PlayFabError { ErrorMessage = "User not found: " + request.PlayFabId });
+                Fail(onError, "User not found: " + request.PlayFabId);
                 return;
             }
-            onSuccess(new GetUserDataResult { Data = player.publisherData.ToDictionary(p => p.Key, p => new UserDataRecord { Value = p.Value }) });
+            Answer(onSuccess, new GetUserDataResult { Data = player.publisherData.ToDictionary(p => p.Key, p => new UserDataRecord { Value = p.Value }) });
         }
 
         /// <summary>Values add up per player and statistic.</summary>
@@ -107,7 +111,7 @@ namespace PlayFab
             if (!LoggedIn(onError)) return;
             foreach (var update in request.Statistics)
                 current.statistics[update.StatisticName] = current.statistics.GetValueOrDefault(update.StatisticName) + update.Value;
-            onSuccess(new UpdatePlayerStatisticsResult());
+            Answer(onSuccess, new UpdatePlayerStatisticsResult());
         }
 
         // Highest first, Position from 0.
@@ -126,7 +130,7 @@ namespace PlayFab
         {
             if (!LoggedIn(onError)) return;
             var rows = Ranked(request.StatisticName, p => true).Take(request.MaxResultsCount ?? 100).ToList();
-            onSuccess(new GetLeaderboardResult { Leaderboard = rows, NextReset = DateTime.UtcNow.Date.AddDays(1) });
+            Answer(onSuccess, new GetLeaderboardResult { Leaderboard = rows, NextReset = DateTime.UtcNow.Date.AddDays(1) });
         }
 
         public static void GetLeaderboardAroundPlayer(GetLeaderboardAroundPlayerRequest request, Action<GetLeaderboardAroundPlayerResult> onSuccess, Action<PlayFabError> onError, object customData = null)
@@ -136,7 +140,7 @@ namespace PlayFab
             int count = request.MaxResultsCount ?? 10;
             int index = rows.FindIndex(r => r.PlayFabId == (request.PlayFabId ?? current.Id));
             var around = index < 0 ? new List<PlayerLeaderboardEntry>() : rows.Skip(Math.Max(0, index - (count - 1) / 2)).Take(count).ToList();
-            onSuccess(new GetLeaderboardAroundPlayerResult { Leaderboard = around });
+            Answer(onSuccess, new GetLeaderboardAroundPlayerResult { Leaderboard = around });
         }
 
         /// <summary>The player and the accounts linked to Facebook.</summary>
@@ -144,7 +148,7 @@ namespace PlayFab
         {
             if (!LoggedIn(onError)) return;
             var rows = Ranked(request.StatisticName, p => p == current || p.facebookLinked).Skip(request.StartPosition).Take(request.MaxResultsCount ?? 100).ToList();
-            onSuccess(new GetFriendLeaderboardResult { Leaderboard = rows });
+            Answer(onSuccess, new GetFriendLeaderboardResult { Leaderboard = rows });
         }
     }
 }

@@ -8,6 +8,7 @@ public class BotTests : GameTest
     private static int LeaderboardValue()
     {
         PlayFabLogin.Instance.myLeaderBoard();
+        Host.Wait(0);
         return PlayFabLogin.Instance.myPuan;
     }
 
@@ -19,6 +20,7 @@ public class BotTests : GameTest
     {
         Host.Boot();
         PlayFabLogin.Instance.LeaderBoard(0);
+        Host.Wait(0);
         int leaderboard = LeaderboardValue();
         Host.Click("2 Kişilik");
         Assert.Contains("\n49500\n", Host.Click("Oda 1"));

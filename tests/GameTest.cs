@@ -23,6 +23,7 @@ public abstract class GameTest : IDisposable
     {
         Console.SetError(Log);
         Engine.Reset();
+        Facebook.Unity.FB.LogOut();
         PlayerPrefs.DeleteAll();
         PlayerPrefs.Save();
         UnityEngine.Random.InitState(1);

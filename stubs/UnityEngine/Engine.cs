@@ -23,6 +23,7 @@ namespace UnityEngine
         private static readonly List<Routine> routines = new List<Routine>();
         private static readonly List<Call> calls = new List<Call>();
         internal static readonly List<Func<bool>> tweens = new List<Func<bool>>();
+        private static readonly List<Action> answers = new List<Action>();
         internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> keysPressed = new HashSet<KeyCode>();
         private static string pendingScene;
@@ -32,13 +33,16 @@ namespace UnityEngine
 
         public static string SceneName { get; private set; }
 
-        /// <summary>A coroutine, Invoke, tween, scene load or Start is still pending.</summary>
-        public static bool Waiting => routines.Count > 0 || calls.Count > 0 || tweens.Count > 0 || pendingScene != null
+        /// <summary>A coroutine, Invoke, tween, server answer, scene load or Start is still pending.</summary>
+        public static bool Waiting => routines.Count > 0 || calls.Count > 0 || tweens.Count > 0 || answers.Count > 0 || pendingScene != null
             || objects.Any(o => o.activeInHierarchy && o.components.OfType<MonoBehaviour>().Any(b => b.enabled && !b.started));
 
         public static void RegisterScene(string name, Action build) => scenes[name] = build;
         public static void RegisterPrefab(string path, Func<GameObject> build) => prefabBuilders[path] = build;
         public static void PressKey(KeyCode key) => keysPressed.Add(key);
+
+        /// <summary>Runs the call on the next frame, as a server's answer arrives; it counts as waiting.</summary>
+        internal static void NextFrame(Action call) => answers.Add(call);
 
         /// <summary>The scene's root objects in creation order.</summary>
         public static List<GameObject> Roots() => objects.Where(o => o.transform.parent == null).ToList();
@@ -46,7 +50,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (var root in Roots()) DestroyNow(root);
-            objects.Clear(); toDestroy.Clear(); routines.Clear(); calls.Clear(); tweens.Clear();
+            objects.Clear(); toDestroy.Clear(); routines.Clear(); calls.Clear(); tweens.Clear(); answers.Clear();
             keysDown.Clear(); keysPressed.Clear();
             pendingScene = SceneName = null;
             frame = 0; now = 0; Time.timeScale = 1;
@@ -60,6 +64,8 @@ namespace UnityEngine
             now += Time.deltaTime;
             keysDown.UnionWith(keysPressed);
             keysPressed.Clear();
+            var due = answers.ToList();
+            answers.Clear();
 
             var live = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
             foreach (var b in live.Where(b => Alive(b) && b.enabled && !b.started))
@@ -82,6 +88,11 @@ namespace UnityEngine
                     calls.Remove(c);
                     Send(c.owner, c.method);
                 }
+            }
+            foreach (var answer in due)
+            {
+                try { answer(); }
+                catch (Exception e) { Debug.LogError(e); }
             }
             foreach (var t in tweens.ToList())
             {
