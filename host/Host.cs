@@ -17,8 +17,8 @@ public static class Host
         Console.OutputEncoding = Encoding.UTF8;
         Boot();
         Console.WriteLine(Screen());
-        string line, output;
-        while ((line = Console.ReadLine() ?? "quit") != null && (output = Command(line)) != null)
+        string output;
+        while ((output = Command(Console.ReadLine() ?? "quit")) != null)
         {
             Console.WriteLine(output);
         }

@@ -1,7 +1,7 @@
 // Stand-in for the Facebook SDK (Facebook.Unity), a sign-in service that can't be had here. It
-// signs in one local test user whose id, name and access token are the settings FB_USER_ID,
-// FB_USER_NAME and FB_ACCESS_TOKEN (environment variables, with plain defaults), and answers the
-// two graph queries the game makes: the user's name and a blank 128x128 picture. No network.
+// signs in one local test user whose id and name are the settings FB_USER_ID and FB_USER_NAME
+// (environment variables, with plain defaults), and answers the two graph queries the game makes:
+// the user's name and a blank 128x128 picture. No network.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -61,7 +61,7 @@ namespace Facebook.Unity
 
         public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
         {
-            AccessToken.CurrentAccessToken = new AccessToken(Setting("FB_USER_ID", "100001"), Setting("FB_ACCESS_TOKEN", "local-access-token"));
+            AccessToken.CurrentAccessToken = new AccessToken(Setting("FB_USER_ID", "100001"), "local-access-token");
             callback(new Result());
         }
 

@@ -33,7 +33,7 @@ public abstract class GameTest : IDisposable
     {
         Console.SetError(standardError);
         Engine.Reset();
-        foreach (var name in new[] { "GAME_OFFLINE", "ADS_VIDEO_UNWATCHED", "PLAYFAB_TITLE_DATA", "FB_ACCESS_TOKEN" })
+        foreach (var name in new[] { "GAME_OFFLINE", "ADS_VIDEO_UNWATCHED", "PLAYFAB_TITLE_DATA" })
             Environment.SetEnvironmentVariable(name, null);
     }
 
