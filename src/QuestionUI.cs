@@ -34,6 +34,8 @@ public class QuestionUI : MonoBehaviour
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			Debug.LogError("Escape'e basıldı.");
+			PlayerPrefs.DeleteKey("videoAndGo");
+			SingletonComponent<GameManager>.Instance.cekildi_boolean = false;
 			SceneManager.LoadScene("MainScene");
 
 		}

@@ -149,10 +149,18 @@ public class SoloTests : GameTest
     }
 
     [Fact]
-    public void Escape_returns_to_the_main_menu()
+    public void Escape_after_Cekil_returns_to_the_main_menu_and_the_next_game_goes_on_after_a_right_answer()
     {
         Play();
+        AnswerRight(1);
+        Host.Click("Çekil");
         Assert.StartsWith("== MainScene ==", Host.Command("key Escape"));
+        Host.Click("Oyna");
+
+        var screen = AnswerRight(1);
+
+        Assert.DoesNotContain("KAZANDIN", screen);
+        Assert.Contains("\n1.000 ₺\n500 ₺\n", screen);
     }
 
     [Fact]
