@@ -38,7 +38,11 @@ public class CoinManager : SingletonComponent<CoinManager>
         {
             Coin = PlayerPrefs.GetInt("coin");
         }
-        
+        // Labels that started before this manager show the loaded balance too.
+        if (CoinRefreshed != null)
+        {
+            CoinRefreshed.Invoke(Coin);
+        }
     }
 
     private void SaveData()

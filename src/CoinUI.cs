@@ -17,7 +17,8 @@ public class CoinUI : MonoBehaviour
     private void Start()
     {
         SingletonComponent<CoinManager>.Instance.CoinRefreshed += CoinWriter;
-        // The label is set once directly because the event only fires on later changes.
+        // The label is set once directly; the event fires on later changes and when the manager
+        // loads the saved balance.
         coinText.text = SingletonComponent<CoinManager>.Instance.Coin.ToString();
     }
 

@@ -345,10 +345,11 @@ public class CongratsPopUp : MonoBehaviour
 
         questionId = questionId + 1;
 
-        // Steps 11 and below 11 run the same code; only overflow past 11 ends the game.
+        // Steps 11 and below 11 run the same code; only overflow past 11 ends the game, as a bot match.
         if(questionId > 11)
         {
-            whenFinishAll(11);
+            Multiplayer_when_Finish_All_Run();
+            yield break;
         }
         else if (questionId == 11)
         {

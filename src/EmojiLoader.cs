@@ -9,7 +9,7 @@ public class EmojiLoader : MonoBehaviour
 
 
     /// <summary>
-    /// Shows only the first emoji; an empty list would throw on the index below.
+    /// Shows only the first emoji; a null or empty list leaves the text as it is.
     /// </summary>
     public void RefreshEmojis()
     {
@@ -20,6 +20,11 @@ public class EmojiLoader : MonoBehaviour
         }
 
         var newCount = emojiList.Count;
+        if (newCount == 0)
+        {
+            Debug.LogError("Emoji list cannot be empty");
+            return;
+        }
 
         var emojiListItem = emojiList[0];
         questionText.text = emojiListItem.EmojiImage;

@@ -45,8 +45,8 @@ public class FBLogin : MonoBehaviour
         StartCoroutine(check_For_Photo_And_Name());
     }
     /// <summary>
-    /// Polls every second with no exit, so after a login it keeps reassigning the photo and
-    /// reopening the welcome popup until this object is destroyed.
+    /// Polls every second until the login is done, then shows the photo, name and welcome popup
+    /// once.
     /// </summary>
     public IEnumerator check_For_Photo_And_Name()
     {
@@ -57,6 +57,7 @@ public class FBLogin : MonoBehaviour
             {   
                 asd();
                 welcome();
+                yield break;
             }
             else
             {

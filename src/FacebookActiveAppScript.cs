@@ -101,8 +101,8 @@ public class FacebookActiveAppScript : SingletonComponent<FacebookActiveAppScrip
 
             Debug.LogError("AAA = " + Facebook.Unity.AccessToken.CurrentAccessToken.UserId);
 
-            // If linking with PlayFab fails the Facebook session is logged out, but isLoggedIn is
-            // still set to true below.
+            // If linking with PlayFab fails the Facebook session is logged out and isLoggedIn is
+            // cleared again.
             SingletonComponent<PlayFabLogin>.Instance.LinkFacebookAccount(Facebook.Unity.AccessToken.CurrentAccessToken.TokenString, (isSuccess) =>
             {
                 if (isSuccess)
@@ -111,6 +111,7 @@ public class FacebookActiveAppScript : SingletonComponent<FacebookActiveAppScrip
                 else
                 {
                     FB.LogOut();
+                    isLoggedIn = false;
                 }
             });
             isLoggedIn = true;
@@ -148,7 +149,12 @@ public class FacebookActiveAppScript : SingletonComponent<FacebookActiveAppScrip
     }
     public void DisplayUsername(IResult result)
     {
-        // Assumes the response holds a "name" field; an error result without it would throw here.
+        // An error result holds no "name" field.
+        if (result.Error != null)
+        {
+            Debug.LogError(result.Error);
+            return;
+        }
         PlayerPrefs.SetString("UserName", result.ResultDictionary["name"].ToString());
         PlayerPrefs.Save();
         Debug.LogError("Hi there" + result.ResultDictionary["name"]);

@@ -211,12 +211,12 @@ public class LetterLoader : MonoBehaviour {
         }
         else {
             // With the second-chance key set, a wrong pick only marks that option red and lifts
-            // the overlay. The question stays open, the key is consumed, and the timer stays
-            // frozen.
+            // the overlay. The question stays open, the key is consumed, and the timer runs on.
             if (PlayerPrefs.HasKey("2Answer")) {
                 gObj.GetComponent<Image>().sprite = Resources.Load<Sprite>("NEW/yanlis cevap butonu");
                 PlayerPrefs.DeleteKey("2Answer");
                 white_Transparent.SetActive(false);
+                timeControl_Reference.freeze = false;
             }
             else {  // eğer ilk yanlış cevap ise:
 

@@ -22,7 +22,7 @@ public class MilyonlukSoru : MonoBehaviour
 
     /// <summary>
     /// Nothing disables the buttons here, so another pick within the 1.5 seconds starts a second
-    /// coroutine, and both popups can open.
+    /// coroutine; only the first pick's popup opens.
     /// </summary>
     public void trueAnswer_Click()
     {
@@ -57,13 +57,19 @@ public class MilyonlukSoru : MonoBehaviour
     public IEnumerator ifAnswer_True_Enumerator()
     {
         yield return new WaitForSeconds(1.5f);
-        true_PopUp.SetActive(true);
+        if (!false_PopUp.activeSelf)
+        {
+            true_PopUp.SetActive(true);
+        }
     }
 
     public IEnumerator ifAnswer_False_Enumerator()
     {
         yield return new WaitForSeconds(1.5f);
-        false_PopUp.SetActive(true);
+        if (!true_PopUp.activeSelf)
+        {
+            false_PopUp.SetActive(true);
+        }
     }
 
     public void popUp_OK_Button()

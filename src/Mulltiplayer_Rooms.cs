@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Room buttons. Each room checks a different coin threshold (500, 1000, 2000, 5000), but
-/// DecreaseCoin gets 500 in every room.
+/// Room buttons. Each room checks its coin threshold (500, 1000, 2000, 5000) and takes that
+/// amount.
 /// </summary>
 public class Mulltiplayer_Rooms : MonoBehaviour
 {
@@ -24,7 +24,7 @@ public class Mulltiplayer_Rooms : MonoBehaviour
     {
         if (SingletonComponent<CoinManager>.Instance.Coin >= 1000)
         {
-            SingletonComponent<CoinManager>.Instance.DecreaseCoin(500);
+            SingletonComponent<CoinManager>.Instance.DecreaseCoin(1000);
 
             SingletonComponent<GameManager>.Instance.which_Room = 2;
             Loading_Page.SetActive(true);
@@ -35,7 +35,7 @@ public class Mulltiplayer_Rooms : MonoBehaviour
     {
         if (SingletonComponent<CoinManager>.Instance.Coin >= 2000)
         {
-            SingletonComponent<CoinManager>.Instance.DecreaseCoin(500);
+            SingletonComponent<CoinManager>.Instance.DecreaseCoin(2000);
             SingletonComponent<GameManager>.Instance.which_Room = 3;
             Loading_Page.SetActive(true);
         }
@@ -45,7 +45,7 @@ public class Mulltiplayer_Rooms : MonoBehaviour
     {
         if (SingletonComponent<CoinManager>.Instance.Coin >= 5000)
         {
-            SingletonComponent<CoinManager>.Instance.DecreaseCoin(500);
+            SingletonComponent<CoinManager>.Instance.DecreaseCoin(5000);
             SingletonComponent<GameManager>.Instance.which_Room = 4;
             Loading_Page.SetActive(true);
         }

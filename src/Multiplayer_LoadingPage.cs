@@ -45,9 +45,9 @@ public class Multiplayer_LoadingPage : MonoBehaviour
     /// </summary>
     public IEnumerator searchin_Enemy_Enum()
     {
-        // The upper bound of Random.Range for ints is exclusive, so id falls in 0..18. Photo 19
-        // appears in the cycle but is never chosen.
-        int id = Random.Range(0, 19);
+        // The upper bound of Random.Range for ints is exclusive, so id falls in 0..19, the photos
+        // of the cycle.
+        int id = Random.Range(0, 20);
 
         for (int i = 0; i < 20; i++)
         {

@@ -110,21 +110,20 @@ public class Multiplayer_Manager : SingletonComponent<Multiplayer_Manager>
     }
     public void easy_Or_hard_Method()
     {
-        // The exclusive upper bound gives indices 1..19, so index 0 is never drawn. That leaves 16
-        // "K" and 3 "Z" entries in play.
-        int rand2 = UnityEngine.Random.Range(1, 20);
+        // The exclusive upper bound gives indices 0..19: 17 "K" and 3 "Z" entries.
+        int rand2 = UnityEngine.Random.Range(0, 20);
 
         if (easy_Or_hard_List[rand2] == "K")
         {
-            // Draws indices 1..9 of easy_List, so its first entry, 3, is never chosen.
-            int rand3 = UnityEngine.Random.Range(1, 10);
+            // Draws indices 0..9 of easy_List.
+            int rand3 = UnityEngine.Random.Range(0, 10);
             our_bot = easy_List[rand3];
             Debug.Log("BOT Kolay Bot" + our_bot);
         }
         else
         {
-            // Draws index 1 or 2, which gives 10 or 11 from hard_List.
-            int rand3 = UnityEngine.Random.Range(1, 3);
+            // Draws indices 0..2, which gives 9, 10 or 11 from hard_List.
+            int rand3 = UnityEngine.Random.Range(0, 3);
             our_bot = hard_List[rand3];
             Debug.Log("BOT Zor Bot" + our_bot);
         }

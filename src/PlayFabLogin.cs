@@ -165,13 +165,17 @@ public class PlayFabLogin : SingletonComponent<PlayFabLogin>
         });
     }
     /// <summary>
-    /// Appends to the global lists when isFacebook is false, and to the friend lists when it is
-    /// true. A missing key appends nothing, so the lists can end up shorter than the score lists.
+    /// Fills the global lists when isFacebook is false, and the friend lists when it is true. The
+    /// row's places are taken at the request, in rank order, so a late answer or a missing key
+    /// (left null) does not shift the rows after it.
     /// </summary>
     public void ClientGetUserPublisherData(string PlayfabIdS,bool isFacebook=false)
     {
         GetUserDataRequest request = new GetUserDataRequest();
         request.PlayFabId = PlayfabIdS;
+        int row = isFacebook ? Friend_FacebookId_List.Count : FacebookId_List.Count;
+        (isFacebook ? Friend_FacebookId_List : FacebookId_List).Add(null);
+        (isFacebook ? Friend_LeaderBoard_Name : LeaderBoard_Name).Add(null);
         PlayFabClientAPI.GetUserPublisherData(request, (result) =>
         {
 
@@ -180,11 +184,11 @@ public class PlayFabLogin : SingletonComponent<PlayFabLogin>
                 FB_ID = result.Data["FacebookId"].Value;
                 if (!isFacebook)
                 {
-                    FacebookId_List.Add(FB_ID);
+                    FacebookId_List[row] = FB_ID;
                 }
                 else
                 {
-                    Friend_FacebookId_List.Add(FB_ID);
+                    Friend_FacebookId_List[row] = FB_ID;
                 }
                
             }
@@ -193,11 +197,11 @@ public class PlayFabLogin : SingletonComponent<PlayFabLogin>
                 string Name = result.Data["Name"].Value;
                 if (!isFacebook)
                 {
-                    LeaderBoard_Name.Add(Name);
+                    LeaderBoard_Name[row] = Name;
                 }
                 else
                 {
-                    Friend_LeaderBoard_Name.Add(Name);
+                    Friend_LeaderBoard_Name[row] = Name;
                 }
             }
           
@@ -261,8 +265,8 @@ public class PlayFabLogin : SingletonComponent<PlayFabLogin>
                 {
                  
                     ClientGetUserPublisherData(result.Leaderboard[k].PlayFabId + "", false);
-                    // Scores are added synchronously, but names are added later by the publisher
-                    // data callbacks.
+                    // Scores are added synchronously, but names are filled in later by the
+                    // publisher data callbacks.
                     LeaderBoard_Puan.Add(result.Leaderboard[k].StatValue);
 
                 }
@@ -342,7 +346,8 @@ public class PlayFabLogin : SingletonComponent<PlayFabLogin>
                 }
                
             }
-            // Passes the total row count, including rows skipped for having no display name.
+            // Passes the total row count, including rows skipped for having no display name; the
+            // photo loop stops at the friends' id list.
             StartCoroutine(Friend_getLeaderboard_Enum(result.Leaderboard.Count));
 
         }, (error) =>
@@ -355,7 +360,7 @@ public class PlayFabLogin : SingletonComponent<PlayFabLogin>
         yield return new WaitForSeconds(1.5f);
         if (count != 0)
         {
-            for (int k = 0; k < count; k++)
+            for (int k = 0; k < count && k < Friend_FacebookId_List.Count; k++)
             {
                 // Friends' photos are requested from Friend_FacebookId_List and land in Friend_iconList.
                 Debug.Log("K = " + k + " === " + Friend_FacebookId_List[k]);

@@ -117,13 +117,13 @@ public class QuestionManager : SingletonComponent<QuestionManager>
 
 	public Question GetCurrentQuestion()
 	{
-		// Once the saved id reaches the highest id, a random question is served. Random.Range
-		// excludes its max, so the last question is never picked.
-		if (GetActiveQuestionIdForCategory(activeCategory) >= FindMaxId(activeCategory))
+		// Once the saved id passes the highest id, a random question is served. Random.Range
+		// excludes its max, hence the + 1.
+		if (GetActiveQuestionIdForCategory(activeCategory) > FindMaxId(activeCategory))
 		{
 			Debug.LogError("SORULAR BİTTİ");
 			Debug.Log("FİND MAX = " + activeCategory + " == " + FindMaxId(activeCategory));
-			int rand = UnityEngine.Random.Range(1, FindMaxId(activeCategory));
+			int rand = UnityEngine.Random.Range(1, FindMaxId(activeCategory) + 1);
 			Debug.Log("RANDOM NUMBER = " + rand);
 			return GetQuestionFromId(rand);
 		}
@@ -139,7 +139,7 @@ public class QuestionManager : SingletonComponent<QuestionManager>
     public void IncreaseActiveQuestionID()
     {
 		// The increment can run one past the max id: with max 50, the id can go from 50 to 51.
-		// After that, the >= check above always serves random questions.
+		// After that, the > check above always serves random questions.
 		if (GetActiveQuestionIdForCategory(activeCategory) > FindMaxId(activeCategory))
 		{
 			return;

@@ -13,25 +13,30 @@ public class BotTests : GameTest
     }
 
     [Theory]
-    [InlineData(0, "Hızlı Oyun", "KAYBETTİN!", 0, 1)]
-    [InlineData(1, "Rakip Ara", "BERABERE KALDINIZS!", 0, 0)]
-    [InlineData(2, "Rakip Ara", "KAZANDIN!", 1, 0)]
-    public void A_bot_match_from_a_room_ends_by_comparing_the_steps(int rightAnswers, string start, string result, int winStreak, int loseStreak)
+    [InlineData(0, "Oda 1", 49500, "Hızlı Oyun", "KAYBETTİN!", 0, 1)]
+    [InlineData(1, "Oda 2", 49000, "Rakip Ara", "BERABERE KALDINIZS!", 0, 0)]
+    [InlineData(2, "Oda 4", 45000, "Rakip Ara", "KAZANDIN!", 1, 0)]
+    [InlineData(12, "Oda 3", 48000, "Hızlı Oyun", "KAZANDIN!", 1, 0)]
+    public void A_bot_match_from_a_room_ends_by_comparing_the_steps(int rightAnswers, string room, int coinsLeft, string start, string result, int winStreak, int loseStreak)
     {
         Host.Boot();
         PlayFabLogin.Instance.LeaderBoard(0);
         Host.Wait(0);
         int leaderboard = LeaderboardValue();
         Host.Click("2 Kişilik");
-        Assert.Contains("\n49500\n", Host.Click("Oda 1"));
+        Assert.Contains("\n" + coinsLeft + "\n", Host.Click(room));
 
         Assert.StartsWith("== GameScene ==", Host.Click(start));
         Assert.Equal(2, Multiplayer_Manager.Instance.our_bot);
-        AnswerRight(rightAnswers);
-        Host.Click(WrongAnswer);
-        var screen = Host.Click("İzleme");
+        var screen = AnswerRight(rightAnswers);
+        if (rightAnswers < 12)
+        {
+            Host.Click(WrongAnswer);
+            screen = Host.Click("İzleme");
+        }
 
         Assert.Contains("Maç bitti!", screen);
+        Assert.DoesNotContain("TL KAZANDIN!", screen);
         Assert.Contains(result, Log.ToString());
         Assert.Equal(result == "KAZANDIN!", screen.Contains("(konfeti)"));
         Assert.Equal(winStreak, PlayerPrefs.GetInt("winStreak"));
@@ -104,7 +109,7 @@ public class BotTests : GameTest
 
             bot.lose_Streak = 0;
             bot.return_Bot();
-            Assert.Contains(bot.our_bot, new[] { 4, 5, 6, 7, 8, 10, 11 });
+            Assert.InRange(bot.our_bot, 3, 11);
         }
     }
 }

@@ -31,10 +31,12 @@ public class ManagerTests : GameTest
         manager.CategorySelected("One");
         manager.IncreaseActiveQuestionID();
         manager.IncreaseActiveQuestionID();
+        Assert.Equal(3, manager.GetCurrentQuestion().Id);
+        manager.IncreaseActiveQuestionID();
 
         var served = new HashSet<int>();
         for (int i = 0; i < 20; i++) served.Add(manager.GetCurrentQuestion().Id);
-        Assert.Equal(new HashSet<int> { 1, 2 }, served);
+        Assert.Equal(new HashSet<int> { 1, 2, 3 }, served);
     }
 
     [Fact]
@@ -42,15 +44,16 @@ public class ManagerTests : GameTest
     {
         PlayerPrefs.SetInt("coin", 700);
         PlayerPrefs.Save();
-        var coins = TurnOn<CoinManager>();
+        var coins = new GameObject("CoinManager").AddComponent<CoinManager>();
         var reported = new List<int>();
         coins.CoinRefreshed += reported.Add;
+        Engine.Step(1 / 30f);
 
         Assert.Equal(700, coins.Coin);
         coins.IncreaseCoin(300);
         coins.DecreaseCoin(5000);
 
-        Assert.Equal(new List<int> { 1000, 0 }, reported);
+        Assert.Equal(new List<int> { 700, 1000, 0 }, reported);
         PlayerPrefs.Unload();
         Assert.Equal(0, PlayerPrefs.GetInt("coin", -1));
     }

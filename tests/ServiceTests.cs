@@ -33,6 +33,8 @@ public class ServiceTests : GameTest
         Assert.Equal("100001", data["FacebookId"].Value);
         Assert.Equal("Deneme Kullanıcı", data["Name"].Value);
         Assert.DoesNotContain("[Tamam]", Host.Click("Tamam"));
+        Host.Click("Facebook");
+        Assert.DoesNotContain("Hoş geldin!", Host.Wait(2));
     }
 
     [Fact]
@@ -40,11 +42,14 @@ public class ServiceTests : GameTest
     {
         Host.Boot();
         PlayFabClientAPI.ForgetAllCredentials();
+        Host.Click("Facebook");
 
-        FacebookActiveAppScript.Instance.FBLogin();
-        Host.Wait(0);
+        var screen = Host.Click("Facebook ile Bağlan");
 
         Assert.False(FB.IsLoggedIn);
+        Assert.False(FacebookActiveAppScript.Instance.isLoggedIn);
+        Assert.Contains("Misafir Kullanıcı", screen);
+        Assert.DoesNotContain("Hoş geldin!", screen);
         Assert.Contains("Must be logged in", Log.ToString());
     }
 
@@ -66,8 +71,9 @@ public class ServiceTests : GameTest
             login.LeaderBoard(values[i]);
             Host.Wait(0);
         }
-        PlayFabClientAPI.LoginWithCustomID(new LoginWithCustomIDRequest { CustomId = SystemInfo.deviceUniqueIdentifier }, r => { }, null);
-        login.LeaderBoard(1);
+        // The player leads and has not linked Facebook.
+        PlayFabClientAPI.LoginWithCustomID(new LoginWithCustomIDRequest { CustomId = "test-player", CreateAccount = true }, r => login.playfabIdString = r.PlayFabId, null);
+        login.LeaderBoard(5000);
         Host.Wait(0);
 
         login.GetLeaderBoard();
@@ -75,13 +81,14 @@ public class ServiceTests : GameTest
         login.GetFriendLeaderboardScore();
         Host.Wait(4);
 
-        Assert.Equal(new[] { 3000, 2000, 1000 }, login.LeaderBoard_Puan.Take(3));
-        Assert.Equal(new[] { "Mehmet", "Zeynep", "Ayşe" }, login.LeaderBoard_Name.Take(3));
-        Assert.Equal(new[] { "fb_fb1", "fb_fb2", "fb_fb0" }, login.iconList.Take(3).Select(s => s.name));
-        Assert.Equal(4, login.mySıralama);
-        Assert.Equal(login.LeaderBoard_Puan[3], login.myPuan);
+        Assert.Equal(new[] { 5000, 3000, 2000, 1000 }, login.LeaderBoard_Puan.Take(4));
+        Assert.Equal(new[] { null, "Mehmet", "Zeynep", "Ayşe" }, login.LeaderBoard_Name.Take(4));
+        Assert.Equal(new[] { "fb_", "fb_fb1", "fb_fb2", "fb_fb0" }, login.iconList.Take(4).Select(s => s.name));
+        Assert.Equal(1, login.mySıralama);
+        Assert.Equal(5000, login.myPuan);
         Assert.Equal(new[] { 3000, 1000 }, login.Friend_LeaderBoard_Puan.Take(2));
         Assert.Equal(new[] { "fb_fb1", "fb_fb0" }, login.Friend_iconList.Take(2).Select(s => s.name));
+        Assert.DoesNotContain("Exception", Log.ToString());
     }
 
     [Fact]

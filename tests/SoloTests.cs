@@ -95,6 +95,7 @@ public class SoloTests : GameTest
         var screen = Host.Click(WrongAnswer);
         Assert.Contains("<yanlis cevap butonu>", screen);
         Assert.DoesNotContain("[Video İzle]", screen);
+        Assert.False(Find<TimeControl>().freeze);
 
         screen = Host.Click(RightAnswer);
         Assert.Contains("\n60.000 ₺\n30.000 ₺\n", screen);
