@@ -23,7 +23,7 @@ public class FBLogin : MonoBehaviour
     {
         if(SingletonComponent<FacebookActiveAppScript>.Instance.isLoggedIn)
         {   
-            asd();
+            show_Photo_And_Name();
         }
         else
         {
@@ -55,7 +55,7 @@ public class FBLogin : MonoBehaviour
             yield return new WaitForSeconds(1f);
             if(SingletonComponent<FacebookActiveAppScript>.Instance.isLoggedIn)
             {   
-                asd();
+                show_Photo_And_Name();
                 welcome();
                 yield break;
             }
@@ -86,7 +86,7 @@ public class FBLogin : MonoBehaviour
     /// The name comes from PlayerPrefs, set asynchronously by the name request, so it may be
     /// missing on the first pass.
     /// </summary>
-    public void asd()
+    public void show_Photo_And_Name()
     {
         profilPhoto.sprite = SingletonComponent<FacebookActiveAppScript>.Instance.profilPhoto();
         
