@@ -181,8 +181,7 @@ public class LetterLoader : MonoBehaviour {
             }
             else { // çekildi boolean ise
 
-                int str1 = congratsPopUp_Reference.barajMoney;
-                congratsPopUp_Reference.when_Finish_All_Run(str1, SingletonComponent<GameManager>.Instance.cekildi_Kazanılan_Para);
+                congratsPopUp_Reference.when_Finish_All_Run(congratsPopUp_Reference.barajMoney, SingletonComponent<GameManager>.Instance.cekildi_Kazanılan_Para);
             }
         }
         else {
@@ -279,16 +278,14 @@ public class LetterLoader : MonoBehaviour {
 
         congratsScene.SetActive(true);
 
-        int str1 = congratsPopUp_Reference.barajMoney;
-
         if (SingletonComponent<GameManager>.Instance.gameType == 0) {
             if (!SingletonComponent<GameManager>.Instance.cekildi_boolean) {// bu şart doğru ise cekildi = false dir.
 
-                congratsPopUp_Reference.when_Finish_All_Run(str1, " ");
+                congratsPopUp_Reference.when_Finish_All_Run(congratsPopUp_Reference.barajMoney, " ");
 
             }
             else {
-                congratsPopUp_Reference.when_Finish_All_Run(str1, SingletonComponent<GameManager>.Instance.cekildi_Kazanılan_Para);
+                congratsPopUp_Reference.when_Finish_All_Run(congratsPopUp_Reference.barajMoney, SingletonComponent<GameManager>.Instance.cekildi_Kazanılan_Para);
             }
         }
         else {
@@ -312,9 +309,6 @@ public class LetterLoader : MonoBehaviour {
         SingletonComponent<Audio_DontDestroy>.Instance.yanlisCevap_.Play();
 
 
-        int str1 = congratsPopUp_Reference.barajMoney;
-
-
         if (SingletonComponent<GameManager>.Instance.gameType == 0) {
             if (!SingletonComponent<GameManager>.Instance.cekildi_boolean) {// bu şart doğru ise cekildi = false dir.
 
@@ -325,7 +319,7 @@ public class LetterLoader : MonoBehaviour {
             else {
                 congratsScene.SetActive(true);
 
-                congratsPopUp_Reference.when_Finish_All_Run(str1, SingletonComponent<GameManager>.Instance.cekildi_Kazanılan_Para);
+                congratsPopUp_Reference.when_Finish_All_Run(congratsPopUp_Reference.barajMoney, SingletonComponent<GameManager>.Instance.cekildi_Kazanılan_Para);
             }
         }
         else {
