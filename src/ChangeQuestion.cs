@@ -45,9 +45,7 @@ public class ChangeQuestion : MonoBehaviour
 
             // The replacement is drawn from the category of the current ladder step, so swapping
             // keeps the prize level unchanged.
-            int qId = congratsPopUp_Referecene.questionId;
-            string str = congratsPopUp_Referecene.soru_category[qId];
-            SingletonComponent<QuestionManager>.Instance.CategorySelected(str);
+            SingletonComponent<QuestionManager>.Instance.CategorySelected(congratsPopUp_Referecene.soru_category[congratsPopUp_Referecene.questionId]);
             timeControl_Referecene.sure_Azalan_Image.fillAmount = 0;
             questionUI_Reference.refresh_Question();
             changeQuestion_popUp.SetActive(false);

@@ -19,14 +19,12 @@ public class EmojiLoader : MonoBehaviour
             return;
         }
 
-        var newCount = emojiList.Count;
-        if (newCount == 0)
+        if (emojiList.Count == 0)
         {
             Debug.LogError("Emoji list cannot be empty");
             return;
         }
 
-        var emojiListItem = emojiList[0];
-        questionText.text = emojiListItem.EmojiImage;
+        questionText.text = emojiList[0].EmojiImage;
     }
 }
