@@ -92,15 +92,13 @@ public class Multiplayer_Manager : SingletonComponent<Multiplayer_Manager>
         if (win_Streak >= 4)
         {
             // The int overload of Random.Range excludes its maximum, so this yields 9 or 10.
-            int rand = UnityEngine.Random.Range(9, 11);
-            our_bot = rand;
+            our_bot = UnityEngine.Random.Range(9, 11);
             Debug.Log("BOT WinStreak" + our_bot);
         }
         else if (lose_Streak >= 3)
         {
             // Yields 3 or 4, because the upper bound is exclusive.
-            int rand = UnityEngine.Random.Range(3, 5);
-            our_bot = rand;
+            our_bot = UnityEngine.Random.Range(3, 5);
             Debug.Log("BOT LoseStreak" + our_bot);
         }
         else
@@ -111,20 +109,16 @@ public class Multiplayer_Manager : SingletonComponent<Multiplayer_Manager>
     public void easy_Or_hard_Method()
     {
         // The exclusive upper bound gives indices 0..19: 17 "K" and 3 "Z" entries.
-        int rand2 = UnityEngine.Random.Range(0, 20);
-
-        if (easy_Or_hard_List[rand2] == "K")
+        if (easy_Or_hard_List[UnityEngine.Random.Range(0, 20)] == "K")
         {
             // Draws indices 0..9 of easy_List.
-            int rand3 = UnityEngine.Random.Range(0, 10);
-            our_bot = easy_List[rand3];
+            our_bot = easy_List[UnityEngine.Random.Range(0, 10)];
             Debug.Log("BOT Kolay Bot" + our_bot);
         }
         else
         {
             // Draws indices 0..2, which gives 9, 10 or 11 from hard_List.
-            int rand3 = UnityEngine.Random.Range(0, 3);
-            our_bot = hard_List[rand3];
+            our_bot = hard_List[UnityEngine.Random.Range(0, 3)];
             Debug.Log("BOT Zor Bot" + our_bot);
         }
     }
