@@ -227,7 +227,7 @@ public class PlayFabLogin : SingletonComponent<PlayFabLogin>
         PlayFabClientAPI.UpdatePlayerStatistics(request, (result) =>
         {
             Debug.Log("User statistics updated");
-            Debug.Log(("Top Puan = " + topPuan));
+            Debug.Log("Top Puan = " + topPuan);
         }, (error) =>
         {
             Debug.LogError(error.GenerateErrorReport());
